@@ -20,6 +20,7 @@ public class Player : NetworkBehaviour
         base.OnStartServer();
 
         character = Instantiate(charPrfb.gameObject).GetComponent<Character>();
+        GameManager.Instance.players.Add(this);
     }
 
     public override void OnStartClient()
