@@ -31,7 +31,7 @@ public struct Color
 
     public static Color HSVToRGB(float H, float S, float V)
     {
-        float Channel(float n) => V - V * S * Math.Clamp(Math.Min((n + H * 6) % 6, 4 - (n + H * 6) % 6), 0, 1);
+        float Channel(float n) => V - V * S * Math.Clamp(2 - Math.Abs((n + H * 6) % 6 - 2), 0, 1);
         return new Color { r = Channel(5), g = Channel(3), b = Channel(1), a = 1 };
     }
 
