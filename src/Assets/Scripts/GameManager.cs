@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using FishNet.Connection;
 using FishNet.Object;
@@ -16,7 +17,7 @@ public class GameManager : NetworkBehaviour
     private void Update()
     {
         if (!IsServer) return;
-        canStart = System.Linq.Enumerable.All(players, player => player.isReady);
+        canStart = players.All(player => player.isReady);
     }   
 
     private void Awake()
