@@ -54,9 +54,7 @@ public class Character : NetworkBehaviour
 
     public void RandomizeColor()
     {
-        Color rCol = Color.HSVToRGB(Random.Range(0f, 1f), 1f, 1f);
-
-        color = rCol;
+        color = Color.HSVToRGB(Random.Range(0f, 1f), 1f, 1f);
     }
 
     public void SetColor()
