@@ -84,9 +84,7 @@ public class RepeatObject : NetworkBehaviour
             totalRepeat++;
         }
 
-        float repeatDistance = delta / positiveDelta * -totalRepeat * centerObject.mapSize;
-
-        return repeatDistance;
+        return delta / positiveDelta * -totalRepeat * centerObject.mapSize;
     }
 
     static void UpdateCenter()
